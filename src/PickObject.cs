@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PickObject : MonoBehaviour
+{
+    public GameObject pickedObject;
+}

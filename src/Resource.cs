@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Resource : MonoBehaviour
+{
+    [SerializeField] public ResourceType type;
+}
