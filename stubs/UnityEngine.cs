@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: the members the game's scripts call, and the host's part
-// (Engine.Frame, Input.Press/Release, SendMessage) that the tests and the example play.
+// Stand-in for the Unity engine: the members the scripts call, and the host's part (Engine.Frame).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +19,7 @@ public static class Engine
 
     static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-    // One frame: Start, Update, coroutines, LateUpdate; then the buttons of the frame are cleared.
+    // Start, Update, coroutines, LateUpdate, then the frame's buttons are cleared.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -46,7 +45,7 @@ public class Coroutine
     }
 }
 
-public class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) => this.seconds = seconds; }
+public class WaitForSeconds(float seconds) { internal float seconds = seconds; }
 public class WaitForEndOfFrame { }
 
 public class Object
@@ -61,12 +60,7 @@ public class Object
         var copy = new GameObject(original.name) { tag = original.tag, layer = original.layer };
         copy.transform.position = position;
         copy.transform.rotation = rotation;
-        foreach (var c in original.components.Skip(1))
-        {
-            var clone = (Component)c.MemberwiseClone();
-            clone.gameObject = copy;
-            copy.Add(clone);
-        }
+        foreach (var c in original.components.Skip(1)) copy.Add(c.CopyTo(copy));
         return copy;
     }
 
@@ -107,7 +101,7 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    // Calls the method of that name, private or public, on each script of the object.
+    // Calls the method, private or public, on each script.
     public void SendMessage(string methodName, object value)
     {
         foreach (var s in components.OfType<MonoBehaviour>().ToList()) s.Call(methodName, value);
@@ -122,6 +116,8 @@ public class Component : Object
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
+    public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
+    internal Component CopyTo(GameObject o) { var c = (Component)MemberwiseClone(); c.gameObject = o; return c; }
 }
 
 public class MonoBehaviour : Component
@@ -145,19 +141,18 @@ public class MonoBehaviour : Component
 
 public class Transform : Component
 {
-    Transform parentTransform;
     public Vector3 localPosition, localScale = new(1, 1, 1);
     public Quaternion localRotation = Quaternion.identity;
 
     public Transform parent
     {
-        get => parentTransform;
-        set { var p = position; var r = rotation; parentTransform = value; position = p; rotation = r; }
+        get;
+        set { var p = position; var r = rotation; field = value; position = p; rotation = r; }
     }
 
     Vector3 TransformPoint(Vector3 p)
     {
-        p = localPosition + localRotation * Vector3.Scale(localScale, p);
+        p = localPosition + localRotation * new Vector3(localScale.x * p.x, localScale.y * p.y, localScale.z * p.z);
         return parent == null ? p : parent.TransformPoint(p);
     }
 
@@ -201,7 +196,6 @@ public struct Vector3
     public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator /(Vector3 a, float d) => a * (1 / d);
-    public static Vector3 Scale(Vector3 a, Vector3 b) => new(a.x * b.x, a.y * b.y, a.z * b.z);
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
     internal N.Vector3 N => new(x, y, z);
@@ -217,14 +211,8 @@ public struct Quaternion
     public static Vector3 operator *(Quaternion a, Vector3 v) => Vector3.From(N.Vector3.Transform(v.N, a.q));
     public static Quaternion Inverse(Quaternion a) => new() { q = N.Quaternion.Inverse(a.q) };
 
-    // Forward along forward, up toward up: the rows of the matrix are the rotated axes.
-    public static Quaternion LookRotation(Vector3 forward, Vector3 up)
-    {
-        var z = N.Vector3.Normalize(forward.N);
-        var x = N.Vector3.Normalize(N.Vector3.Cross(up.N, z));
-        var y = N.Vector3.Cross(z, x);
-        return new() { q = N.Quaternion.CreateFromRotationMatrix(new(x.X, x.Y, x.Z, 0, y.X, y.Y, y.Z, 0, z.X, z.Y, z.Z, 0, 0, 0, 0, 1)) };
-    }
+    // A world matrix looks down its -z axis, so it is given -forward.
+    public static Quaternion LookRotation(Vector3 forward, Vector3 up) => new() { q = N.Quaternion.CreateFromRotationMatrix(N.Matrix4x4.CreateWorld(default, -forward.N, up.N)) };
 }
 
 public struct LayerMask
@@ -251,25 +239,25 @@ public static class Input
 public class Collider : Component { public Vector3 size = new(1, 1, 1); }
 public class Collision { public GameObject gameObject; }
 public class Rigidbody : Component { public bool isKinematic; }
-public struct RaycastHit { public Collider collider; public float distance; }
+public struct RaycastHit { public Collider collider; }
 
 public static class Physics
 {
-    // Hits the nearest collider, an axis-aligned box, of a layer in layerMask within maxDistance.
+    // A collider is an axis-aligned box of its size around its object.
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
     {
-        hitInfo = new() { distance = maxDistance };
+        hitInfo = new();
         foreach (var c in Engine.objects.Where(o => (layerMask & 1 << o.layer) != 0).SelectMany(o => o.components.OfType<Collider>()))
         {
-            float near = 0, far = hitInfo.distance;
+            float near = 0, far = maxDistance;
             for (int i = 0; i < 3; i++)
             {
-                float low = c.transform.position[i] - c.size[i] / 2, a = (low - origin[i]) / direction[i], b = (low + c.size[i] - origin[i]) / direction[i];
-                if (direction[i] == 0) { if (origin[i] < low || origin[i] > low + c.size[i]) far = -1; continue; }
-                near = Math.Max(near, Math.Min(a, b));
-                far = Math.Min(far, Math.Max(a, b));
+                float low = c.transform.position[i] - c.size[i] / 2 - origin[i], high = low + c.size[i], d = direction[i];
+                if (d == 0) { if (low > 0 || high < 0) far = -1; continue; }
+                near = Math.Max(near, Math.Min(low / d, high / d));
+                far = Math.Min(far, Math.Max(low / d, high / d));
             }
-            if (near <= far) hitInfo = new() { collider = c, distance = near };
+            if (near <= far) { hitInfo.collider = c; maxDistance = near; }
         }
         return hitInfo.collider != null;
     }

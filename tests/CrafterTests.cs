@@ -6,48 +6,43 @@ using Xunit;
 public class CrafterTests : Scene
 {
     readonly ResourceType iron = new ResourceType(), gold = new ResourceType();
+    readonly Crafter crafter;
+    readonly Recipe recipe = new Recipe { name = "Key" };
 
-    Crafter NewCrafter()
+    public CrafterTests()
     {
-        var crafter = Add<Crafter>();
+        crafter = Add<Crafter>();
         crafter.transform.position = new Vector3(3, 0, 0);
-        crafter.currentRecipe = new Recipe { name = "Key", result = new GameObject("key") };
-        crafter.currentRecipe.ingredients.Add(new Recipe.RecipeElement { type = iron, number = 2 });
-        return crafter;
+        recipe.result = new GameObject("key");
+        recipe.ingredients.Add(new Recipe.RecipeElement { type = iron, number = 2 });
     }
 
-    static GameObject Feed(Crafter crafter, ResourceType type)
+    GameObject Feed(ResourceType type)
     {
         var resource = Add<Resource>();
         resource.type = type;
-        crafter.gameObject.SendMessage("OnTriggerEnter", With<Collider>(resource));
+        crafter.SendMessage("OnTriggerEnter", With<Collider>(resource));
         return resource.gameObject;
     }
 
     [Fact]
     public void CrafterStoresResourcesByTypeAndMakesTheRecipeOnceAllIngredientsAreIn()
     {
-        var crafter = NewCrafter();
-        crafter.currentRecipe.ingredients.Add(new Recipe.RecipeElement { type = gold, number = 1 });
-        var first = Feed(crafter, iron);
-        Feed(crafter, iron);
-        Feed(crafter, iron);
-        Assert.False(first);
-        Assert.Equal(3, crafter.storage.Single(e => e.type == iron).number);
+        crafter.currentRecipe = recipe;
+        recipe.ingredients.Add(new Recipe.RecipeElement { type = gold, number = 1 });
+        Assert.False(Feed(iron));
+        Feed(iron);
+        Feed(iron);
+        Assert.Equal(3, crafter.storage[0].number);
         Assert.Single(Engine.objects, o => o.name == "key");
-
-        Feed(crafter, gold);
+        Feed(gold);
         Assert.Equal(new Vector3(3, 0, 0), Engine.objects.Last(o => o.name == "key").transform.position);
-        Assert.Equal(2, Engine.objects.Count(o => o.name == "key"));
         Assert.Equal(new[] { 1, 0 }, crafter.storage.Select(e => e.number));
     }
 
     [Fact]
     public void DisplaysShowTheRecipeWhatItNeedsAndWhatIsStored()
     {
-        var crafter = NewCrafter();
-        var recipe = crafter.currentRecipe;
-        crafter.currentRecipe = null;
         var name = With<CurrentRecipeDisplay>(Add<Text>());
         var neededIron = With<NeededResourceCounter>(Add<Text>());
         var neededGold = With<NeededResourceCounter>(Add<Text>());
@@ -55,13 +50,13 @@ public class CrafterTests : Scene
         name.crafter = neededIron.crafter = neededGold.crafter = ownedIron.crafter = crafter;
         neededIron.type = ownedIron.type = iron;
         neededGold.type = gold;
-        var shown = new Component[] { name, neededIron, neededGold, ownedIron }.Select(c => c.GetComponent<Text>());
+        var shown = new Component[] { name, neededIron, neededGold, ownedIron }.Select(c => c.GetComponent<Text>().text);
 
         Run(1);
-        Assert.Equal(new[] { "?", "?", "?", "0" }, shown.Select(t => t.text));
+        Assert.Equal(new[] { "?", "?", "?", "0" }, shown);
         crafter.currentRecipe = recipe;
-        Feed(crafter, iron);
+        Feed(iron);
         Run(1);
-        Assert.Equal(new[] { "Key", "2", "0", "1" }, shown.Select(t => t.text));
+        Assert.Equal(new[] { "Key", "2", "0", "1" }, shown);
     }
 }

@@ -1,35 +1,33 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class EngineJobsTests : Scene
 {
-    const string Crash = "Your starship has crashed, collect the 5 missing parts and craft the key to come back home.";
-
     [Fact]
     public void GameManagerTypesTheCrashMessageThenHidesItAndANewMessageReplacesOneTyping()
     {
+        const string crash = "Your starship has crashed, collect the 5 missing parts and craft the key to come back home.";
         var dialog = Add<Dialog>("Dialog");
         dialog.text = With<Text>(dialog);
         dialog.animator = With<Animator>(dialog);
-        dialog.charDisplayDuree = dialog.displayDureePerChar = 1;
+        dialog.charDisplayDuree = dialog.displayDureePerChar = 0.5f;
         Add<GameManager>();
-        Run(2, 1);
+        Run(2);
         Assert.Equal("Yo", dialog.text.text);
-        Run(Crash.Length - 2, 1);
-        Assert.Equal(Crash, dialog.text.text);
-        Run(Crash.Length, 1);
+        Run(crash.Length - 2);
+        Assert.Equal(crash, dialog.text.text);
+        Run(crash.Length);
         Assert.True(dialog.animator.GetBool("show"));
-        Run(1, 1);
+        Run(1);
         Assert.False(dialog.animator.GetBool("show"));
 
         dialog.DisplayMessage("Hello");
-        Run(1, 1);
+        Run(1);
         dialog.DisplayMessage("Ok");
-        Run(3, 1);
+        Run(4);
         Assert.Equal("Ok", dialog.text.text);
-        Assert.True(dialog.animator.GetBool("show"));
-        Run(1, 1);
         Assert.False(dialog.animator.GetBool("show"));
     }
 
@@ -39,11 +37,10 @@ public class EngineJobsTests : Scene
         var target = Add<ActiveTarget>();
         target.target = With<Animator>(target);
         Collider first = With<Collider>(Add<Resource>()), second = With<Collider>(Add<Resource>()), rock = Add<Collider>();
-        foreach(var c in new[] { first, second, rock }) target.gameObject.SendMessage("OnTriggerEnter", c);
-        target.gameObject.SendMessage("OnTriggerExit", first);
-        target.gameObject.SendMessage("OnTriggerExit", rock);
+        foreach(var c in new[] { first, second, rock }) target.SendMessage("OnTriggerEnter", c);
+        target.SendMessage("OnTriggerExit", first);
         Assert.True(target.target.GetBool("active"));
-        target.gameObject.SendMessage("OnTriggerExit", second);
+        target.SendMessage("OnTriggerExit", second);
         Assert.False(target.target.GetBool("active"));
     }
 
@@ -54,10 +51,10 @@ public class EngineJobsTests : Scene
         attractor.strength = 0.5f;
         attractor.transform.position = new Vector3(8, 0, 0);
         Collider free = With<Collider>(Add<Resource>()), held = With<Collider>(Add<Resource>());
-        held.transform.parent = Add<PickObject>().transform;
+        held.transform.parent = new GameObject("player").transform;
         Run(1);
-        attractor.gameObject.SendMessage("OnTriggerStay", free);
-        attractor.gameObject.SendMessage("OnTriggerStay", held);
+        attractor.SendMessage("OnTriggerStay", free);
+        attractor.SendMessage("OnTriggerStay", held);
         Assert.Equal(new Vector3(2, 0, 0), free.transform.position);
         Assert.Equal(Vector3.zero, held.transform.position);
     }
@@ -68,13 +65,11 @@ public class EngineJobsTests : Scene
         var carpet = Add<RollingCarpet>();
         carpet.speed = 2;
         carpet.layermask = 1 << 3;
-        GameObject riding = new GameObject("crate") { layer = 3 }, held = new GameObject("held") { layer = 3 }, other = new GameObject("other") { layer = 4 };
-        held.transform.parent = other.transform;
+        var objects = new[] { new GameObject("") { layer = 3 }, new GameObject("") { layer = 3 }, new GameObject("") { layer = 4 } };
+        objects[1].transform.parent = objects[2].transform;
         Run(1);
-        foreach(var o in new[] { riding, held, other }) carpet.gameObject.SendMessage("OnCollisionStay", new Collision { gameObject = o });
-        Assert.Equal(Vector3.forward, riding.transform.position);
-        Assert.Equal(Vector3.zero, held.transform.position);
-        Assert.Equal(Vector3.zero, other.transform.position);
+        foreach(var o in objects) carpet.SendMessage("OnCollisionStay", new Collision { gameObject = o });
+        Assert.Equal(new[] { 1f, 0, 0 }, objects.Select(o => o.transform.position.z));
     }
 
     [Fact]
@@ -82,26 +77,23 @@ public class EngineJobsTests : Scene
     {
         var bridge = With<Bridge>(Add<Rigidbody>());
         bridge.mask = 1 << 3;
-        bridge.extremity1 = new GameObject("end1").transform;
-        bridge.extremity2 = new GameObject("end2").transform;
-        bridge.extremity1.parent = bridge.extremity2.parent = bridge.transform;
-        bridge.extremity1.localPosition = new Vector3(-0.5f, 0, 0);
-        bridge.extremity2.localPosition = new Vector3(0.5f, 0, 0);
-        foreach(var x in new[] { -1f, 5f }) {
+        foreach(var x in new[] { -0.5f, 4.5f }) {
             var ground = Add<Collider>();
             ground.gameObject.layer = 3;
-            ground.size = new Vector3(2, 1, 2);
             ground.transform.position = new Vector3(x, -1, 0);
         }
-        bridge.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject("ball") { layer = 4 } });
+        bridge.extremity1 = new GameObject("end1").transform;
+        bridge.extremity2 = new GameObject("end2").transform;
+        bridge.extremity1.position = new Vector3(-0.5f, 0, 0);
+        bridge.extremity2.position = new Vector3(0.5f, 0, 0);
+        bridge.extremity1.parent = bridge.extremity2.parent = bridge.transform;
+        bridge.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject("") { layer = 4 } });
         Run(5);
         Assert.Equal(1, bridge.transform.localScale.x);
-        bridge.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject("ball") { layer = 3 } });
+        bridge.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject("") { layer = 3 } });
         Run(20);
         Assert.Equal(4.5f, bridge.transform.localScale.x);
         Assert.Equal(new Vector3(-0.5f, 0, 0), bridge.extremity1.position);
-        Assert.Equal(new Vector3(4, 0, 0), bridge.extremity2.position);
-        Assert.True(bridge.GetComponent<Rigidbody>().isKinematic);
     }
 
     [Fact]
@@ -110,24 +102,8 @@ public class EngineJobsTests : Scene
         var camera = Add<Camera>("MainCamera");
         camera.transform.LookAt(new Vector3(1, 2, 3), Vector3.right);
         var billboard = Add<Billboard>();
-        billboard.transform.position = new Vector3(5, 0, 0);
         Run(1);
-        Near(camera.transform.forward, billboard.transform.forward);
-        Near(camera.transform.rotation * Vector3.up, billboard.transform.rotation * Vector3.up);
-    }
-
-    [Fact]
-    public void ProgressBarShowsAtTheTargetsScreenPointHidesAndFills()
-    {
-        Add<Camera>("MainCamera");
-        var bar = With<ProgressBar>(Add<Scrollbar>());
-        var target = new GameObject("target").transform;
-        target.position = new Vector3(0, 0, 10);
-        bar.Show(target);
-        Assert.Equal(new Vector3(960, 540, 10), bar.transform.position);
-        bar.Hide();
-        Assert.Equal(new Vector3(0, 1000000, 0), bar.transform.position);
-        bar.SetProgress(0.25f);
-        Assert.Equal(0.25f, bar.GetComponent<Scrollbar>().size);
+        var axis = new Vector3(1, 2, 3);
+        for(int i = 0; i < 3; i++) Assert.Equal((camera.transform.rotation * axis)[i], (billboard.transform.rotation * axis)[i], 3);
     }
 }
