@@ -8,10 +8,9 @@ T Add<T>(string name, string tag = null) where T : Component, new() => new GameO
 void Frames(int count) { for(int i = 0; i < count; i++) Engine.Frame(0.0625f); }
 
 Add<Camera>("Camera", "MainCamera");
-var text = Add<Text>("Dialog", "Dialog");
-var dialog = text.gameObject.AddComponent<Dialog>();
-dialog.text = text;
-dialog.animator = text.gameObject.AddComponent<Animator>();
+var dialog = Add<Dialog>("Dialog", "Dialog");
+dialog.text = dialog.gameObject.AddComponent<Text>();
+dialog.animator = dialog.gameObject.AddComponent<Animator>();
 var bar = Add<Scrollbar>("Progress bar", "WorldProgressBar");
 bar.gameObject.AddComponent<ProgressBar>();
 var player = Add<Collider>("Player", "Player");
@@ -27,7 +26,7 @@ var parts = Array.ConvertAll(new[] { "Engine", "Wing", "Cockpit", "Fin", "Reacto
 });
 
 Frames(100);
-Console.WriteLine("Dialog: " + text.text);
+Console.WriteLine("Dialog: " + dialog.text.text);
 foreach(var part in parts) {
     player.transform.position = part.transform.position;
     player.SendMessage("OnTriggerEnter", part);

@@ -4,7 +4,6 @@ using UnityEngine;
 public class PickObject : MonoBehaviour
 {
     public GameObject pickedObject;
-    // The parts and resources within the player's trigger.
     private List<GameObject> inReach = new List<GameObject>();
 
     private void OnTriggerEnter(Collider collider)

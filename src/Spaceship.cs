@@ -21,10 +21,16 @@ public class Spaceship : MonoBehaviour
     private ProgressBar progressBar;
     public float actionTime;
     private PickObject player;
+    private bool actionPressed;
 
     public void Start() {
         this.progressBar = GameObject.FindWithTag("WorldProgressBar").GetComponent<ProgressBar>();
         this.player = GameObject.FindWithTag("Player").GetComponent<PickObject>();
+    }
+
+    private void Update() {
+        // Kept while Action is held, for the next physics step.
+        this.actionPressed = Input.GetButton("Action") && (this.actionPressed || Input.GetButtonDown("Action"));
     }
 
     private void OnTriggerStay(Collider collider) {
@@ -32,16 +38,25 @@ public class Spaceship : MonoBehaviour
         // nothing, cancels the hold.
         if(collider.gameObject == player.gameObject) {
             if(player.pickedObject && player.pickedObject.GetComponent<SpaceshipObject>() != null) {
-                if(Input.GetButtonDown("Action")) {
+                if(this.actionPressed) {
+                    this.actionPressed = false;
                     StartCoroutine("ActivateAction", player.pickedObject.GetComponent<SpaceshipObject>());
                 }
-                if(Input.GetButtonUp("Action")) {
+                if(!Input.GetButton("Action")) {
                     StopAllCoroutines();
                     this.progressBar.Hide();
                 }
             } else {
                 StopAllCoroutines();
+                this.progressBar.Hide();
             }
+        }
+    }
+
+    private void OnTriggerExit(Collider collider) {
+        if(collider.gameObject == player.gameObject) {
+            StopAllCoroutines();
+            this.progressBar.Hide();
         }
     }
 

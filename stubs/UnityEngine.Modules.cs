@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
     {
         public static int loadedScene = -1;
 
-        // Empties the scene and records the build index loaded.
         public static void LoadScene(int sceneBuildIndex)
         {
             loadedScene = sceneBuildIndex;

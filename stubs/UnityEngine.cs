@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the scripts call, and the host's part (Engine.Frame).
+// Stand-in for the Unity engine: the members the scripts call, and the host's part.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +19,6 @@ public static class Engine
 
     static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-    // Start, Update, coroutines, LateUpdate, then the frame's buttons are cleared.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -101,7 +100,6 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    // Calls the method, private or public, on each script.
     public void SendMessage(string methodName, object value)
     {
         foreach (var s in components.OfType<MonoBehaviour>().ToList()) s.Call(methodName, value);
@@ -228,12 +226,12 @@ public static class Debug { public static void DrawRay(Vector3 start, Vector3 di
 
 public static class Input
 {
-    static HashSet<string> down = new(), up = new();
+    static HashSet<string> down = new(), held = new();
     public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
-    public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
-    public static void Press(string buttonName) => down.Add(buttonName);
-    public static void Release(string buttonName) => up.Add(buttonName);
-    internal static void Clear() { down.Clear(); up.Clear(); }
+    public static bool GetButton(string buttonName) => held.Contains(buttonName);
+    public static void Press(string buttonName) { down.Add(buttonName); held.Add(buttonName); }
+    public static void Release(string buttonName) => held.Remove(buttonName);
+    internal static void Clear() => down.Clear();
 }
 
 public class Collider : Component { public Vector3 size = new(1, 1, 1); }
@@ -243,7 +241,7 @@ public struct RaycastHit { public Collider collider; }
 
 public static class Physics
 {
-    // A collider is an axis-aligned box of its size around its object.
+    // Colliders are axis-aligned boxes.
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
     {
         hitInfo = new();
@@ -273,7 +271,6 @@ public class Animator : Component
 public class Camera : Component
 {
     public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
-    public static Camera current => main;
 
     public Vector3 WorldToScreenPoint(Vector3 position)
     {

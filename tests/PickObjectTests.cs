@@ -16,7 +16,7 @@ public class PickObjectTests : Scene
         player = With<PickObject>(Add<Collider>("Player"));
         player.transform.position = new Vector3(0, 0, 10);
         ship = Add<Spaceship>();
-        ship.actionDuree = 1;
+        ship.actionDuree = 2;
         Run(1);
     }
 
@@ -66,21 +66,23 @@ public class PickObjectTests : Scene
         player.pickedObject = Add<Resource>().gameObject;
         Input.Press("Action");
         Stay(3);
-        Assert.Equal(Vector3.zero, bar.transform.position);
+        Assert.Equal(0, bar.size);
 
         var part = Part("Engine");
         player.pickedObject = part.gameObject;
         Input.Press("Action");
+        Run(1);
         Stay(1);
         Assert.Equal(new Vector3(960, 540, 10), bar.transform.position);
-        Assert.Equal(0.5f, bar.size);
+        Assert.Equal(0.25f, bar.size);
         Input.Release("Action");
+        Run(1);
         Stay(1);
         Assert.Equal(part.gameObject, player.pickedObject);
         Assert.Equal(1000000, bar.transform.position.y);
 
         Input.Press("Action");
-        Stay(2);
+        Stay(5);
         Assert.Equal(1, bar.size);
         Assert.Equal(new Vector3(0, 3, 0), part.transform.position);
         Assert.Null(player.pickedObject);
