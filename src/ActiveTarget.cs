@@ -4,7 +4,7 @@ using UnityEngine;
 public class ActiveTarget : MonoBehaviour
 {
     [SerializeField] public Animator target;
-    [SerializeField] public LayerMask mask = (LayerMask) 0;
+    [SerializeField] public LayerMask mask = 0;
     /// <summary>
     /// Counting the resources inside keeps the target active until the last one leaves.
     /// </summary>
